@@ -298,6 +298,7 @@ public class CanControlScript : MonoBehaviour {
 		if (GoalTimer <= 10 && GoalTimer > 0 && FireScript.fireHealth > 1500 && !GamePaused && !rewardVideo && !done) {
 
 				GamePaused = true;
+				rewardVideo = true;
 					done = true;
 		}
 		mins=(int)(GoalTimer/60);
@@ -805,7 +806,7 @@ public class CanControlScript : MonoBehaviour {
 					audio.mute = false;
 					audio.PlayOneShot(click);
 					GoalTimer += 20;
-					PlayerPrefs.SetInt("Reward Video",1);
+					PlayerPrefs.SetInt("RewardVideo",1);
 					rewardVideo = false;
 				}
 				if (GUI.Button (new Rect (Screen.width * 0.51f,Screen.height *0.45f, Screen.width * 0.2f, Screen.height * 0.2f), string.Empty, skin.customStyles [3])) {
