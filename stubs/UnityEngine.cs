@@ -212,7 +212,6 @@ namespace UnityEngine {
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
 		public static float Distance (Vector3 a, Vector3 b) {
 			return N.Vector3.Distance(a.n, b.n);
@@ -352,7 +351,7 @@ namespace UnityEngine {
 		public static int height { get { return 720; } }
 	}
 
-	public enum KeyCode { None, Return, Escape, Space }
+	public enum KeyCode { Escape, Space }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch {
