@@ -245,7 +245,7 @@ public static class Program {
 	}
 
 	static Vector3 Point (string x, string y) {
-		return new Vector3(float.Parse(x), Screen.height - float.Parse(y));
+		return Engine.Gui(new Vector3(float.Parse(x), float.Parse(y)));
 	}
 
 	static GameObject Find (string name) {
