@@ -141,7 +141,8 @@ public class AdCallerScript : MonoBehaviour {
 		}//end switch(adPosition)
 
 
-		int whichAd = int.Parse(PlayerPrefs.GetString(NoAd));
+		int whichAd;
+		int.TryParse(PlayerPrefs.GetString(NoAd), out whichAd);
 
 		switch (whichAd) {
 		case 0: //no ad

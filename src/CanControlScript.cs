@@ -442,7 +442,7 @@ public class CanControlScript : MonoBehaviour {
 		}
 
 
-		if(Input.GetMouseButtonUp(0))
+		if(Input.GetMouseButtonUp(0) && Input.touchCount == 0)
 		{
 		if(alarmT.HitTest(Input.mousePosition)||alarmActiveT.HitTest(Input.mousePosition))
 		{
@@ -472,12 +472,12 @@ public class CanControlScript : MonoBehaviour {
 		FR_Transform.Rotate(0,0,FR.rpm/60*360*Time.deltaTime);
 		FL_Transform.Rotate(0,0,FL.rpm/60*360*Time.deltaTime);
 		RL_Transform.Rotate(RL.rpm/60*360*Time.deltaTime,0,0);
-		RR_Transform.Rotate(RL.rpm/60*360*Time.deltaTime,0,0);
+		RR_Transform.Rotate(RR.rpm/60*360*Time.deltaTime,0,0);
 		
 		FR_Transform.localEulerAngles=new Vector3(0,steerAngle+steerAngleft,FR_Transform.localEulerAngles.z);
-		FL_Transform.localEulerAngles=new Vector3(0,steerAngle+steerAngright,FR_Transform.localEulerAngles.z);
+		FL_Transform.localEulerAngles=new Vector3(0,steerAngle+steerAngright,FL_Transform.localEulerAngles.z);
 		
-		if(Input.touchCount == 1)
+		if(Input.touchCount == 1 && (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled))
 		{
 			FL.motorTorque=0;
 			FR.motorTorque=0;

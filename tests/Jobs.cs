@@ -257,6 +257,9 @@ public class Jobs {
 		Assert.Contains("sound: Siren stops siren", Play("click 1115 55"));
 		Assert.False(Find("Siren").activeInHierarchy);
 		Assert.True(Find("Alarm").activeInHierarchy);
+		// A device that reports the tap as the mouse too: one toggle, not two.
+		Play("touch 0 Began 1115 55", "mouse 1115 55", "down", "frames 1", "touch 0 Ended 1115 55", "up", "frames 1");
+		Assert.True(Find("Siren").activeInHierarchy);
 	}
 
 	[Fact]
@@ -453,5 +456,10 @@ public class Jobs {
 		Assert.Contains("ad: interstitial inter-unit", printed);
 		Assert.Equal(0, PlayerPrefs.GetInt("Pause"));
 		Assert.Equal(0, PlayerPrefs.GetInt("LevelClear"));
+		// A placement whose setting was never stored shows no ad and still clears its flag.
+		Engine.prefs.Remove("onGameOver");
+		PlayerPrefs.SetInt("GameOver", 1);
+		Assert.Contains("No ad here", Play("frames 1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("GameOver"));
 	}
 }
