@@ -119,12 +119,12 @@ public class CanControlScript : MonoBehaviour {
 	bool closeToFire;
 	bool closeToFire2;
 	bool positive;
-	float steerAngleft;
-	float steerAngright;
+	float FR_StartYaw;
+	float FL_StartYaw;
 
 	void Start(){
-		steerAngleft=FR_Transform.localEulerAngles.y;
-		steerAngright=FL_Transform.localEulerAngles.y;
+		FR_StartYaw=FR_Transform.localEulerAngles.y;
+		FL_StartYaw=FL_Transform.localEulerAngles.y;
 		WheelBackSpeed = 400;
 		gameOverAd = false;
 		TopSpeed = 65;
@@ -474,8 +474,8 @@ public class CanControlScript : MonoBehaviour {
 		RL_Transform.Rotate(RL.rpm/60*360*Time.deltaTime,0,0);
 		RR_Transform.Rotate(RR.rpm/60*360*Time.deltaTime,0,0);
 		
-		FR_Transform.localEulerAngles=new Vector3(0,steerAngle+steerAngleft,FR_Transform.localEulerAngles.z);
-		FL_Transform.localEulerAngles=new Vector3(0,steerAngle+steerAngright,FL_Transform.localEulerAngles.z);
+		FR_Transform.localEulerAngles=new Vector3(0,steerAngle+FR_StartYaw,FR_Transform.localEulerAngles.z);
+		FL_Transform.localEulerAngles=new Vector3(0,steerAngle+FL_StartYaw,FL_Transform.localEulerAngles.z);
 		
 		if(Input.touchCount == 1 && (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled))
 		{
