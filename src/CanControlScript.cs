@@ -115,9 +115,9 @@ public class CanControlScript : MonoBehaviour {
 	bool alarmON;
 	bool timerStart;
 	bool rewardVideo;
-	bool done;
+	bool rewardOffered;
 	bool closeToFire;
-	bool closeToFire2;
+	bool stayAwayShown;
 	bool positive;
 	float FR_StartYaw;
 	float FL_StartYaw;
@@ -139,9 +139,9 @@ public class CanControlScript : MonoBehaviour {
 		levelClear = false;
 		timerStart = false;
 		rewardVideo = false;
-		done = false;
+		rewardOffered = false;
 		closeToFire = false;
-		closeToFire2 = false;
+		stayAwayShown = false;
 		positive = false;
 		truckHealthLerp = false;
 		Time.timeScale = 1f;
@@ -209,7 +209,7 @@ public class CanControlScript : MonoBehaviour {
 			}
 			truckHealthTexColor = new Color (1, truckHealthVal, truckHealthVal);
 		}
-		if (closeToFire||closeToFire2) {
+		if (closeToFire||stayAwayShown) {
 			if (positive) {
 				val = Mathf.Lerp (val, 1.2f, .1f);
 				if (val >= 1f) {
@@ -222,7 +222,7 @@ public class CanControlScript : MonoBehaviour {
 					val = 0f;
 					positive = true;
 					if (!closeToFire) {
-						closeToFire2 = false;
+						stayAwayShown = false;
 					}
 				}
 			}
@@ -241,9 +241,9 @@ public class CanControlScript : MonoBehaviour {
 			truckHealth -= .1f;
 			truckHealthLerp = true;
 			truckHealthVal = 0f;
-			if (!closeToFire||!closeToFire2) {
+			if (!closeToFire||!stayAwayShown) {
 				closeToFire = true;
-				closeToFire2 = true;
+				stayAwayShown = true;
 				val = 1f;
 				positive = false;
 			}
@@ -251,9 +251,9 @@ public class CanControlScript : MonoBehaviour {
 			truckHealth -= .3f;
 			truckHealthLerp = true;
 			truckHealthVal = 0f;
-			if (!closeToFire||!closeToFire2) {
+			if (!closeToFire||!stayAwayShown) {
 				closeToFire = true;
-				closeToFire2 = true;
+				stayAwayShown = true;
 				val = 1f;
 				positive = false;
 			}
@@ -295,11 +295,11 @@ public class CanControlScript : MonoBehaviour {
 		}
 
 
-		if (GoalTimer <= 10 && GoalTimer > 0 && FireScript.fireHealth > 1500 && !GamePaused && !rewardVideo && !done) {
+		if (GoalTimer <= 10 && GoalTimer > 0 && FireScript.fireHealth > 1500 && !GamePaused && !rewardVideo && !rewardOffered) {
 
 				GamePaused = true;
 				rewardVideo = true;
-					done = true;
+					rewardOffered = true;
 		}
 		mins=(int)(GoalTimer/60);
 		secs=(int)(GoalTimer%60);
@@ -707,8 +707,8 @@ public class CanControlScript : MonoBehaviour {
 				if(SteerWheelRect.Contains(new Vector3(Input.mousePosition.x, Screen.height-Input.mousePosition.y)))
 				{
 					WheelTouched = true;
-					Vector2 temptPos = Input.mousePosition;
-					SteerWheelTempAngle = Vector2.Angle(Vector2.up,temptPos - SteerWheelCenter);
+					Vector2 mousePos = Input.mousePosition;
+					SteerWheelTempAngle = Vector2.Angle(Vector2.up,mousePos - SteerWheelCenter);
 				}
 			}
 			
@@ -740,10 +740,10 @@ public class CanControlScript : MonoBehaviour {
 		GameOver = true;
 	}
 
-	void OnTriggerEnter(Collider box) {
+	void OnTriggerEnter(Collider other) {
 	}
-	void OnCollisionEnter(Collision box){
-		if (box.gameObject.tag != "Terrain"&& box.gameObject.tag != "Road") {
+	void OnCollisionEnter(Collision collision){
+		if (collision.gameObject.tag != "Terrain"&& collision.gameObject.tag != "Road") {
 			audio.PlayOneShot (CarCrash);
 			truckHealth -= 15;
 			truckHealthLerp = true;
@@ -895,7 +895,7 @@ public class CanControlScript : MonoBehaviour {
 			GUI.DrawTexture(SteerWheelRect,steeringWheelTexture);
 			GUI.matrix = svdMatrix;
 		}
-		if (closeToFire2) {
+		if (stayAwayShown) {
 			GUI.depth = -2;
 			GUI.color = new Color (1, 1, 1, val);
 			GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), stayAwayTex);
