@@ -273,7 +273,7 @@ public class CanControlScript : MonoBehaviour {
 
 			rigidbody.AddForce (transform.up * 1000000f);
 			audio.PlayOneShot (blastSFX);
-			GameObject obj = (GameObject)Instantiate (blastEff, waterFall.transform.position + new Vector3 (0, -1f, 4f), transform.rotation);
+			Instantiate (blastEff, waterFall.transform.position + new Vector3 (0, -1f, 4f), transform.rotation);
 			Invoke ("CallGameOver", 5f);
 		}
 		if (!timerStart && started && Input.anyKeyDown) {
