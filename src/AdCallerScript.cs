@@ -117,23 +117,23 @@ public class AdCallerScript : MonoBehaviour {
 	void showAds(int adPosition){
 		Debug.Log("In show ads");
 
-		string NoAd = null;
+		string placementKey = null;
 		switch (adPosition) 
 		{
 		case 0:
-			NoAd = "onLoad";
+			placementKey = "onLoad";
 			break;
 		case 1:
-			NoAd = "onPause";
+			placementKey = "onPause";
 			break;
 		case 2:
-			NoAd = "onGameOver";
+			placementKey = "onGameOver";
 			break;
 		case 3:
-			NoAd = "onLevelClear";
+			placementKey = "onLevelClear";
 			break;
 		case 4:
-			NoAd = "onRewardVideo";
+			placementKey = "onRewardVideo";
 			break;
 		default :
 			Debug.Log("Invalid value from server");
@@ -142,7 +142,7 @@ public class AdCallerScript : MonoBehaviour {
 
 
 		int whichAd;
-		int.TryParse(PlayerPrefs.GetString(NoAd), out whichAd);
+		int.TryParse(PlayerPrefs.GetString(placementKey), out whichAd);
 
 		switch (whichAd) {
 		case 0: //no ad
